@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ItemExplode : MonoBehaviour {
+
+    public GameObject pickUp_ef;
+
+    /// <summary>
+    /// Spawns the pickup effect and destroys it after 1 s.
+    /// </summary>
+    public void PickUp () {
+        Object.Destroy(Object.Instantiate(pickUp_ef, transform.position, transform.rotation), 1f);
+    }
+}

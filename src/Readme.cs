@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Data asset holding an icon, a title and text sections.
+/// </summary>
+public class Readme : ScriptableObject {
+    public Texture2D icon;
+    public string title;
+    public Section[] sections;
+    public bool loadedLayout;
+
+    [System.Serializable]
+    public class Section {
+        public string heading, text, linkText, url;
+    }
+}
