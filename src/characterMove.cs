@@ -9,7 +9,7 @@ using UnityEngine;
 public class characterMove : MonoBehaviour {
     // Campos privados y públicos
     private float maxSpeed = 8.2f;
-    private float jumpSpeed = 655f;
+    private float jumpSpeed = 600f;
     private float knifeSpeed = 735.2f;
     private bool doubleJm = false;
     private AudioSource audio;
@@ -258,8 +258,7 @@ public class characterMove : MonoBehaviour {
 
     /** Implementación del poder de súper salto con templado **/
     public void PowerJump() {
-        // Raises only from 600 or less, once: 600 becomes 900. With the default 655 nothing
-        // changes.
+        // Raises only from 600 or less, once: the normal 600 becomes 900.
         if (jumpSpeed <= 600f) {
             jumpSpeed += 300;
         }
