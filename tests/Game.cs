@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -30,12 +29,5 @@ static class Game
 
     public static void Near(Vector3 expected, Vector3 actual) => Assert.True(expected == actual, $"{expected} != {actual}");
 
-    public static T Field<T>(object o, string name)
-    {
-        for (var t = o.GetType(); ; t = t.BaseType)
-        {
-            var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (f != null) return (T)f.GetValue(o);
-        }
-    }
+    public static T Field<T>(object o, string name) => (T)Scenes.Field(o, name).GetValue(o);
 }
