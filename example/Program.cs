@@ -18,7 +18,8 @@ public static class Program
         SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("scene " + scene.name);
         Host.Start(Scenes.Order, Scenes.Build);
         for (string line; !Host.Quitting && (line = Console.ReadLine()) != null;) Run(line);
-        if (Host.Quitting) Console.WriteLine("game quit");
+        if (!Host.Quitting) Application.Quit();
+        Console.WriteLine("game quit");
     }
 
     /// <summary>Runs one command; a name with spaces is written in quotes.</summary>
@@ -28,17 +29,20 @@ public static class Program
         if (w.Length == 0) return;
         var a = w.Length > 1 ? Host.Named(w[1]) : null;
         var b = w.Length > 2 ? Host.Named(w[2]) : null;
-        if (w[0] == "wait") Host.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
-        else if (w[0] == "axis") Host.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture));
+        if (w[0] == "wait") Host.Run(Number(w[1]));
+        else if (w[0] == "axis") Host.SetAxis(w[1], Number(w[2]));
         else if (w[0] == "press") Host.Press(w[1]);
         else if (a == null) Console.WriteLine("no object named " + (w.Length > 1 ? w[1] : "(none) in: " + line));
         else if (w[0] == "show") Show(a);
         else if (w[0] == "send") a.SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null);
+        else if (w[0] == "put") a.transform.position = new Vector3(Number(w[2]), Number(w[3]), 0f);
         else if (b == null) Console.WriteLine("no object named " + (w.Length > 2 ? w[2] : "(none) in: " + line));
         else if (w[0] == "touch") Host.Touch(a, b);
         else if (w[0] == "leave") Host.Leave(a, b);
         else Console.WriteLine("unknown command: " + line);
     }
+
+    static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
     static object Arg(string text)
     {
@@ -60,5 +64,7 @@ public static class Program
     static string Text(object value) =>
         value is UnityEngine.Object o ? (o ? o.name : "null")
         : value is IEnumerable list && !(value is string) ? "[" + string.Join(", ", list.Cast<object>().Select(Text)) + "]"
+        : value != null && value.GetType().IsClass && !(value is string)
+            ? "{" + string.Join(", ", value.GetType().GetProperties().Select(p => p.Name + " " + Text(p.GetValue(value)))) + "}"
         : Convert.ToString(value, CultureInfo.InvariantCulture) ?? "null";
 }

@@ -10,8 +10,7 @@ public class BossTests
     public void BossFightRunsFromTheArenaToVictory()
     {
         Start("Level1");
-        Put("Player", 208f, 1f);
-        Do("axis Horizontal -1", "wait 0.05", "axis Horizontal 0", "wait 0.05");
+        Do("put Player 208 1", "axis Horizontal -1", "wait 0.05", "axis Horizontal 0", "wait 0.05");
         Do("touch Player BossZone", "leave Player BossZone", "wait 0.05");
         var boss = Get<BossController>("Boss");
         var health = Get<BossHealth>("BodyTrigger");

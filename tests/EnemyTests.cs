@@ -14,20 +14,17 @@ public class EnemyTests
         Start("Level1");
         var nav = Get<NavMeshAgent>("Enemy01");
         var anim = Get<Animator>("Enemy01");
-        Put("Player", 20f, 1f);
-        Do("wait 0.05");
+        Do("put Player 20 1", "wait 0.05");
         Assert.False(nav.isStopped);
         Near(new Vector3(20f, 1f, 0f), nav.destination);
-        Put("Player", 28f, 1f);
-        Do("wait 0.05");
+        Do("put Player 28 1", "wait 0.05");
         Assert.Equal("attack", anim.state);
         anim.state = null;
         Do("wait 0.5");
         Assert.Null(anim.state);
         Do("wait 0.1");
         Assert.Equal("attack", anim.state);
-        Put("Player", 0f, 1f);
-        Do("wait 0.02");
+        Do("put Player 0 1", "wait 0.02");
         Near(new Vector3(30f, 1f, 0f), nav.destination);
         Do("wait 0.02");
         Assert.True(nav.isStopped);
@@ -56,8 +53,7 @@ public class EnemyTests
     public void ArcherAimsShootsAndDies()
     {
         Start("Level1");
-        Put("Player", 50f, 1f);
-        Do("wait 0.05");
+        Do("put Player 50 1", "wait 0.05");
         Assert.True(Get<Animator>("Archer").GetBool("IsAttack"));
         Near(Vector3.left, -Go("Archer").transform.right);
         Do("send Archer FireArcher");
@@ -79,8 +75,7 @@ public class EnemyTests
         Start("Level1");
         Do("wait 0.6");
         Assert.Equal(0, Count("Roller(Clone)"));
-        Put("Player", 80f, 1f);
-        Do("wait 0.05");
+        Do("put Player 80 1", "wait 0.05");
         Assert.Equal(1, Count("Roller(Clone)"));
         Near(Go("SpawnInit").transform.position, Go("Roller(Clone)").transform.position);
         Do("wait 1.7");
@@ -88,8 +83,7 @@ public class EnemyTests
         Do("touch PlayerWeapon Roller(Clone)", "wait 0.02");
         Assert.Equal(1, Count("Roller(Clone)"));
         Assert.Equal(1, Count("Explosion(Clone)"));
-        Put("Player", 0f, 1f);
-        Do("wait 5.6");
+        Do("put Player 0 1", "wait 5.6");
         Assert.Equal(0, Count("Roller(Clone)"));
 
         Do("touch PlayerWeapon Spawner", "wait 0.5", "touch PlayerWeapon Spawner", "wait 0.1", "touch PlayerWeapon Spawner");
@@ -108,8 +102,7 @@ public class EnemyTests
     {
         Start("Level1");
         gameManager.instance.Gameover = true;
-        Put("Player", 80f, 1f);
-        Do("wait 0.5");
+        Do("put Player 80 1", "wait 0.5");
         Assert.Equal(0, Count("Roller(Clone)"));
     }
 

@@ -25,7 +25,6 @@ static class Game
     public static GameObject Go(string name) => Host.Named(name);
     public static T Get<T>(string name) => Host.Named(name).GetComponent<T>();
     public static int Count(string name) => Host.Live().Count(g => g.name == name);
-    public static void Put(string name, float x, float y) => Go(name).transform.position = new Vector3(x, y, 0f);
 
     public static void Near(Vector3 expected, Vector3 actual) => Assert.True(expected == actual, $"{expected} != {actual}");
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,7 +41,7 @@ public class GameTests
     }
 
     [Fact]
-    public void ScrollWheelScalesTimeWithinItsBoundsAndQuitRestoresIt()
+    public void ScrollWheelScalesTimeWithinItsBounds()
     {
         Start("Level1");
         Do("axis \"Mouse ScrollWheel\" -1", "wait 0.01");
@@ -50,9 +52,19 @@ public class GameTests
         Assert.InRange(Time.timeScale, 0.09f, 0.2f);
         Do("axis \"Mouse ScrollWheel\" 1", "wait 0.5");
         Assert.InRange(Time.timeScale, 1f, 1.09f);
-        Application.Quit();
+    }
+
+    [Fact]
+    public void EndOfInputQuitsTheGameAndRestoresTheTimeScale()
+    {
+        var output = new StringWriter();
+        Console.SetIn(new StringReader("send Menu GameStart\nwait 0.1\naxis \"Mouse ScrollWheel\" -1\nwait 0.5\n"));
+        Console.SetOut(output);
+        Program.Main();
+        Assert.True(Host.Quitting);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0.02f, Time.fixedDeltaTime);
+        Assert.EndsWith("game quit" + Environment.NewLine, output.ToString());
     }
 
     [Fact]

@@ -26,13 +26,15 @@ public class PlayerTests
     }
 
     [Fact]
-    public void NoJumpInTheAir()
+    public void JumpsOnTheGroundAnywhereAlongItButNotInTheAir()
     {
         Start("Level1");
-        Put("Player", 0f, 5f);
-        Do("press Jump", "wait 0.02");
+        Do("put Player 30 5", "press Jump", "wait 0.02");
         Assert.False(Anim.GetBool("IsJump"));
         Assert.Equal(0f, Get<Rigidbody>("Player").velocity.y);
+        Do("put Player 30 1", "press Jump", "wait 0.02");
+        Assert.True(Anim.GetBool("IsJump"));
+        Assert.Equal(600f, Get<Rigidbody>("Player").velocity.y);
     }
 
     [Fact]
@@ -111,8 +113,7 @@ public class PlayerTests
     {
         Start("Level1");
         Do("touch Player CheckPoint", "leave Player CheckPoint");
-        Put("Player", 40f, 1f);
-        Do("touch Player KillBox");
+        Do("put Player 40 1", "touch Player KillBox");
         Assert.Equal(0, Health.CurHealth);
         Assert.True(Anim.GetBool("isDead"));
         Assert.False(Move.enabled);
@@ -140,8 +141,7 @@ public class PlayerTests
         for (int i = 0; i < 3; i++) Do("touch Player KillBox", "wait 1.25");
         Assert.True(gameManager.instance.Gameover);
         Assert.Equal(0, Health.CurHealth);
-        Put("Player", 25f, 1f);
-        Do("wait 0.1");
+        Do("put Player 25 1", "wait 0.1");
         Assert.True(Get<UnityEngine.AI.NavMeshAgent>("Enemy01").isStopped);
     }
 

@@ -69,6 +69,8 @@ namespace UnityEngine
     public class SphereCollider : Collider { }
     public class CapsuleCollider : Collider { }
     public class Collider2D : Behaviour { }
+    /// <summary>A box of that size with the object's position at its centre.</summary>
+    public class BoxCollider2D : Collider2D { public Vector2 size = new Vector2(1f, 1f); }
 
     public struct LayerMask
     {
@@ -79,10 +81,18 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        /// <summary>The first enabled Collider2D on the mask's layers whose object stands within the radius.</summary>
+        /// <summary>The first enabled box on the mask's layers that the circle meets.</summary>
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) =>
-            Host.Live().Where(g => (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.components.OfType<Collider2D>())
-                .FirstOrDefault(c => c.enabled && Vector3.Distance((Vector2)c.transform.position, point) <= radius);
+            Host.Live().Where(g => (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.components.OfType<BoxCollider2D>())
+                .FirstOrDefault(c => c.enabled && Vector3.Distance(point, Nearest(c, point)) <= radius);
+
+        /// <summary>The point of the box nearest to the given one.</summary>
+        static Vector2 Nearest(BoxCollider2D box, Vector2 point)
+        {
+            Vector2 centre = box.transform.position;
+            return new Vector2(System.Math.Clamp(point.x, centre.x - box.size.x / 2f, centre.x + box.size.x / 2f),
+                System.Math.Clamp(point.y, centre.y - box.size.y / 2f, centre.y + box.size.y / 2f));
+        }
     }
 
     public class Material : Object { }
