@@ -61,9 +61,12 @@ public class PowerItem : MonoBehaviour {
         particleModule.enabled = moduleEnable;
         // The item must outlive this wait, so it is destroyed only afterwards.
         yield return new WaitForSeconds(10.5f);
-        playerHt.ChangeSlider(false);        
-        emission.enabled = moduleEnable;
-        playerHt.powerHealth = false;
+        // Another item picked up meanwhile (its collider off, still alive) ends the effect itself.
+        if (System.Array.TrueForAll(FindObjectsOfType<PowerItem>(), p => p == this || p.sphereColl.enabled)) {
+            playerHt.ChangeSlider(false);        
+            emission.enabled = moduleEnable;
+            playerHt.powerHealth = false;
+        }
         Destroy(gameObject);
     }
 

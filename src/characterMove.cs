@@ -71,7 +71,7 @@ public class characterMove : MonoBehaviour {
 
         // La vida no es 0 retorna el control al player
         if (playerHTVal.CurHealth > 0) {
-            grounded = Physics2D.OverlapCircle(groundCheck.position, groundRadius, whatIsGrnd);
+            grounded = Physics.CheckSphere(groundCheck.position, groundRadius, whatIsGrnd);
             moveDirect = Input.GetAxis("Horizontal");
             moveVer = Input.GetAxis("Vertical");
 

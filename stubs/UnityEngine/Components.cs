@@ -65,12 +65,10 @@ namespace UnityEngine
     }
 
     public class Collider : Behaviour { public bool isTrigger; }
-    public class BoxCollider : Collider { }
+    /// <summary>A box of that size with the object's position at its centre.</summary>
+    public class BoxCollider : Collider { public Vector3 size = new Vector3(1f, 1f, 1f); }
     public class SphereCollider : Collider { }
     public class CapsuleCollider : Collider { }
-    public class Collider2D : Behaviour { }
-    /// <summary>A box of that size with the object's position at its centre.</summary>
-    public class BoxCollider2D : Collider2D { public Vector2 size = new Vector2(1f, 1f); }
 
     public struct LayerMask
     {
@@ -79,19 +77,20 @@ namespace UnityEngine
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
     }
 
-    public static class Physics2D
+    public static class Physics
     {
-        /// <summary>The first enabled box on the mask's layers that the circle meets.</summary>
-        public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) =>
-            Host.Live().Where(g => (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.components.OfType<BoxCollider2D>())
-                .FirstOrDefault(c => c.enabled && Vector3.Distance(point, Nearest(c, point)) <= radius);
+        /// <summary>Whether the sphere meets an enabled box on the mask's layers.</summary>
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask) =>
+            Host.Live().Where(g => (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.components.OfType<BoxCollider>())
+                .Any(c => c.enabled && Vector3.Distance(position, Nearest(c, position)) <= radius);
 
         /// <summary>The point of the box nearest to the given one.</summary>
-        static Vector2 Nearest(BoxCollider2D box, Vector2 point)
+        static Vector3 Nearest(BoxCollider box, Vector3 point)
         {
-            Vector2 centre = box.transform.position;
-            return new Vector2(System.Math.Clamp(point.x, centre.x - box.size.x / 2f, centre.x + box.size.x / 2f),
-                System.Math.Clamp(point.y, centre.y - box.size.y / 2f, centre.y + box.size.y / 2f));
+            Vector3 centre = box.transform.position;
+            return new Vector3(System.Math.Clamp(point.x, centre.x - box.size.x / 2f, centre.x + box.size.x / 2f),
+                System.Math.Clamp(point.y, centre.y - box.size.y / 2f, centre.y + box.size.y / 2f),
+                System.Math.Clamp(point.z, centre.z - box.size.z / 2f, centre.z + box.size.z / 2f));
         }
     }
 

@@ -19,6 +19,8 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj, t);
         public static T FindObjectOfType<T>() where T : Object
             => Host.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object
+            => Host.Live().SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
