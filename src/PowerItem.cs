@@ -47,7 +47,7 @@ public class PowerItem : MonoBehaviour {
     public IEnumerator InvisibleRutine () {
         var emission = particleSys.emission;
         // The player's emission is set opposite to moduleEnable during the effect and back to
-        // moduleEnable at the end.
+        // moduleEnable when the last running item ends.
         emission.enabled = !moduleEnable;
         itemExp.PickUp();
         // Disabling the collider stops re-triggering, which would otherwise start a second

@@ -30,7 +30,7 @@ public class characterMove : MonoBehaviour {
     // Ground variables
     public bool grounded; // estado de piso
     public Transform groundCheck; // piso de persona
-    public float groundRadius = 0.2f; // radio de circulo de deteccion piso
+    public float groundRadius = 0.2f; // radio de esfera de deteccion piso
     public LayerMask whatIsGrnd; // identificador de capa
 
     // Knife variables
