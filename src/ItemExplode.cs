@@ -8,6 +8,6 @@ public class ItemExplode : MonoBehaviour {
     /// Spawns the pickup effect and destroys it after 1 s.
     /// </summary>
     public void PickUp () {
-        Object.Destroy(Object.Instantiate(pickUp_ef, transform.position, transform.rotation), 1f);
+        Destroy(Instantiate(pickUp_ef, transform.position, transform.rotation), 1f);
     }
 }

@@ -68,7 +68,7 @@ public class SpawnerHealth : MonoBehaviour {
     /// </summary>
     void TakeHit () {
         if (curHealt > 0) {
-            Object.Destroy(Object.Instantiate(explosion, transform.position, transform.rotation), 1f);
+            Destroy(Instantiate(explosion, transform.position, transform.rotation), 1f);
             curHealt -= 10;
             audio.PlayOneShot(hurt);
         }
@@ -94,6 +94,6 @@ public class SpawnerHealth : MonoBehaviour {
 
     IEnumerator RemoveEnemy(){
         yield return new WaitForSeconds(1.2f);
-        Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
 }

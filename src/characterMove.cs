@@ -60,8 +60,8 @@ public class characterMove : MonoBehaviour {
         playerHTVal = GetComponent<playerHealth>();
 
 
-        UnityEngine.Cursor.visible = false;
-        UnityEngine.Cursor.lockState = CursorLockMode.Locked;
+        Cursor.visible = false;
+        Cursor.lockState = CursorLockMode.Locked;
     }
 
     // Comprobacion de metodos
