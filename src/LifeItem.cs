@@ -31,7 +31,6 @@ public class LifeItem : MonoBehaviour {
 
     public IEnumerator PickLife () {
         audio.Play();
-        PickLife();
         lifePlus.GiveLife();
         // Hiding the sprite and disabling the collider prevents a second pickup while the sound
         // finishes.

@@ -199,8 +199,6 @@ public class characterMove : MonoBehaviour {
                 cAnimator.SetBool("inGrab", false);
                 break;
         }
-
-        return;
     }
 
     // Metodo para desactivar zombie y al mismo tiempo player
