@@ -30,9 +30,9 @@ public class MainMenu : MonoBehaviour {
         QualitySettings.vSyncCount = 0;
         // PlayerPrefs.GetInt returns 0 for a missing key, so 0 also means "not saved". FPS_play
         // then falls back to 30 and the index to 0, which both mean 30 fps.
-        fpsIndex = PlayerPrefs.GetInt("FPS_index") != 0 ? PlayerPrefs.GetInt("FPS_index") : 0;
+        fpsIndex = PlayerPrefs.GetInt("FPS_index");
         fpsSave = PlayerPrefs.GetInt("FPS_play") != 0 ? PlayerPrefs.GetInt("FPS_play") : 30;
-        qualitySave = PlayerPrefs.GetInt("QLT_play") != 0 ? PlayerPrefs.GetInt("QLT_play") : 0;
+        qualitySave = PlayerPrefs.GetInt("QLT_play");
 
         Application.targetFrameRate = fpsSave;
         QualitySettings.SetQualityLevel(qualitySave);

@@ -14,10 +14,9 @@ public class VideoEnd : MonoBehaviour
     /// Reads the flag in Awake so it is known before Start decides between video and credits.
     /// </summary>
     void Awake(){
-        string setShowVideo = PlayerPrefs.GetString("showVideo");
         // Any value other than "SETMC", including a missing key, skips the video and goes straight
         // to credits.
-        showVideo = setShowVideo == "SETMC" ? true : false;
+        showVideo = PlayerPrefs.GetString("showVideo") == "SETMC";
     }
 
     void Start () {
