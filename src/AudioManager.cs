@@ -40,8 +40,7 @@ public class AudioManager : MonoBehaviour {
 	    // Stop leaves clip set to demo2End, so PlayScheduled below plays that clip.
 	    background.Stop();
 	    background.PlayOneShot(victoryPlayer);
-	    double dspTime = AudioSettings.dspTime + 5.8f;
-	    background.PlayScheduled(dspTime);
+	    background.PlayScheduled(AudioSettings.dspTime + 5.8f);
 	}
 
 }

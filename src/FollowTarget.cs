@@ -17,9 +17,7 @@ public class FollowTarget : MonoBehaviour
 
     void TrackTarget()
     {
-        float xValue = target.position.x;
-        float yValue = target.position.y;
         // The Vector2 conversion sets z to zero.
-        transform.position = new Vector2(xValue, yValue);
+        transform.position = new Vector2(target.position.x, target.position.y);
     }
 }

@@ -65,7 +65,6 @@ public class GeneralSpwaner : MonoBehaviour
     }
     private void SetRPList()
     {
-        int tipo = 0;
         int indexa = 0;
 
         // Only objects tagged EnemySP at load are recorded. Each index is the object's position in
@@ -74,7 +73,7 @@ public class GeneralSpwaner : MonoBehaviour
 
         foreach(GameObject enem in preList)
         {
-            tipo = SetIndexType(enem, indexa, -1);
+            int tipo = SetIndexType(enem, indexa, -1);
             reSPlist.Add(new EnemyList() { enemCoord = enem.transform.position, index = indexa, type = tipo, isDead = false });
             indexa++;
         }
@@ -82,8 +81,6 @@ public class GeneralSpwaner : MonoBehaviour
 
     public void ReSpawnEnemy()
     {
-        GameObject enem01;
-
         // A dead entry is cleared and refilled at its stored position. The new instance reuses the
         // same index, so its death marks this same entry.
         foreach (EnemyList enem in reSPlist)
@@ -91,8 +88,7 @@ public class GeneralSpwaner : MonoBehaviour
             if (enem.isDead == true)
             {
                 enem.isDead = false;
-                enem01 = Instantiate(enemys[enem.type], enem.enemCoord, Quaternion.identity);
-                SetIndexType(enem01, enem.index, enem.type);
+                SetIndexType(Instantiate(enemys[enem.type], enem.enemCoord, Quaternion.identity), enem.index, enem.type);
 
             }
         }

@@ -32,9 +32,7 @@ public class LevelManager : MonoBehaviour {
 
     public void EndDemo (bool showVideo) {
         // VideoEnd reads this preference in Awake. Only "SETMC" plays the video.
-        string setShowVideo = showVideo ? "SETMC" : "SETNMC";
-
-        PlayerPrefs.SetString("showVideo", setShowVideo);
+        PlayerPrefs.SetString("showVideo", showVideo ? "SETMC" : "SETNMC");
         SceneManager.LoadScene("DemoVideo");
     }
 
