@@ -85,7 +85,7 @@ public class GeneralSpwaner : MonoBehaviour
         // same index, so its death marks this same entry.
         foreach (EnemyList enem in reSPlist)
         {
-            if (enem.isDead == true)
+            if (enem.isDead)
             {
                 enem.isDead = false;
                 SetIndexType(Instantiate(enemys[enem.type], enem.enemCoord, Quaternion.identity), enem.index, enem.type);

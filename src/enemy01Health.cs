@@ -52,7 +52,7 @@ public class enemy01Health : MonoBehaviour
     {
         timer += Time.deltaTime;
 
-        if (dissapearEnemy == true)
+        if (dissapearEnemy)
         {
             transform.Translate(-Vector3.up * dissapearSpeed * Time.deltaTime);
         }

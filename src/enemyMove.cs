@@ -71,7 +71,7 @@ public class enemyMove : MonoBehaviour
                     {
                         // On the way home, the agent stops once within 2.1 units of its
                         // destination.
-                        if(!setOri && nav.isStopped == false && nav.remainingDistance <= 2.1f)
+                        if(!setOri && !nav.isStopped && nav.remainingDistance <= 2.1f)
                         {
                             nav.isStopped = true;
                             anim.SetBool("isWalking", false);
