@@ -40,8 +40,8 @@ public class ArcherAttack : MonoBehaviour
         if (distance < range && archerHt.IsAlive)
         {
             // Aims at the lower of the two heights, with z fixed at 0.
-            float constPos = ((transform.position.y > player.transform.position.y) ? player.transform.position.y : transform.position.y);
-            transform.LookAt(new Vector3(player.transform.position.x, constPos, 0f));
+            float aimHeight = (transform.position.y > player.transform.position.y) ? player.transform.position.y : transform.position.y;
+            transform.LookAt(new Vector3(player.transform.position.x, aimHeight, 0f));
             // After facing the player, the model turns 90° about its own y axis. FireArcher pushes
             // arrows along the spawn point's -right.
             transform.Rotate(new Vector3(0f, 90f, 0f), Space.Self);

@@ -37,7 +37,7 @@ public class BossCheck : MonoBehaviour
     /// </summary>
     private void OnTriggerExit(Collider other)
     {
-        float yPos = 0.9f;
+        float shove = 0.9f;
 
         if (other.tag == "Player")
         {
@@ -50,10 +50,10 @@ public class BossCheck : MonoBehaviour
                 {
                     charMove.moveDirect = 0;
                     charMove.Flip();
-                    yPos = 3.8f;
+                    shove = 3.8f;
                 }
                
-                charMove.transform.Translate(new Vector3(yPos, 0, 0));
+                charMove.transform.Translate(new Vector3(shove, 0, 0));
                 // Control stays off until EventHandler.EnableBossBt restores it and sets inBattle.
                 charMove.enabled = false;
                 // A solid box walls the player in and stops this trigger from firing again.

@@ -31,11 +31,11 @@ public class HMovement : MonoBehaviour {
         // Stops within 0.2 units of the target x. Direction comes from whether the target is
         // topPost.
         while (Mathf.Abs((target - transform.localPosition).x) > 0.2f) {
-            Vector3 nextPos = target.x == topPost.x ? Vector3.right : Vector3.left;
+            Vector3 direction = target.x == topPost.x ? Vector3.right : Vector3.left;
             // Exposes the current direction so other code can carry the player along.
-            setPlayerDir = nextPos;
+            setPlayerDir = direction;
 
-            transform.localPosition += nextPos * Time.deltaTime * speedPlat;
+            transform.localPosition += direction * Time.deltaTime * speedPlat;
 
             // Bounds are checked in world position while motion uses localPosition. Drifting 5
             // units out snaps the platform to 1.5 short of topPost, then pauses 0.7 s.

@@ -29,9 +29,9 @@ public class VMovement : MonoBehaviour {
         // Stops within 0.2 units of the target y. The direction is up only when heading to
         // topPost.
         while (Mathf.Abs((target - transform.localPosition).y) > 0.2f) {
-            Vector3 nextPos = target.y == topPost.y ? Vector3.up : Vector3.down;
-            setPlayerUp = nextPos;
-            transform.localPosition += nextPos * Time.deltaTime * speedPlat;
+            Vector3 direction = target.y == topPost.y ? Vector3.up : Vector3.down;
+            setPlayerUp = direction;
+            transform.localPosition += direction * Time.deltaTime * speedPlat;
             // Going more than 5 units past either bound in world space snaps the platform to 1.5
             // below topPost, then it waits 0.7 s.
             if (transform.position.y < bottomPost.y - 5f || transform.position.y > topPost.y + 5f) {

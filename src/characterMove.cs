@@ -274,8 +274,8 @@ public class characterMove : MonoBehaviour {
         yield return new WaitForSeconds(0.23f);
         // Facing right, the climb moves the player by (1.5, 1.35, 0); isGrabNow clears 0.12 s
         // after the body becomes dynamic.
-        Vector3 newpoint = faceRh ? (new Vector3(1.5f, 1.35f, 0)) : (new Vector3(-1.5f, 1.35f, 0));
-        transform.position += newpoint;
+        Vector3 climb = faceRh ? (new Vector3(1.5f, 1.35f, 0)) : (new Vector3(-1.5f, 1.35f, 0));
+        transform.position += climb;
         cRiBd.isKinematic = false;
         zombieAVA.SetActive(true);
         yield return new WaitForSeconds(0.12f);
